@@ -11,7 +11,7 @@ using Ixdalin.ReaderConfigTool.Properties;
 using Ixdalin.ReaderConfigTool.Sites.LoadTemplate;
 using MaterialDesignExtensions.Model;
 using MaterialDesignThemes.Wpf;
-using Microsoft.Toolkit.Mvvm.Input;
+using CommunityToolkit.Mvvm.Input;
 
 namespace Ixdalin.ReaderConfigTool.MainWindow
 {

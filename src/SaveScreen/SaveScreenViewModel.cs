@@ -12,7 +12,7 @@ using Ixdalin.ReaderConfigTool.Models.State;
 using Ixdalin.ReaderConfigTool.Properties;
 using Ixdalin.ReaderConfigTool.SaveScreen;
 using Ixdalin.ReaderConfigTool.Services;
-using Microsoft.Toolkit.Mvvm.Input;
+using CommunityToolkit.Mvvm.Input;
 using Microsoft.Win32;
 
 namespace Ixdalin.ReaderConfigTool.Sites.SaveScreen

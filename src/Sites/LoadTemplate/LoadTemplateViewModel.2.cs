@@ -4,7 +4,7 @@ using Ixdalin.ReaderConfigTool.Models.State;
 using Ixdalin.ReaderConfigTool.Properties;
 using Ixdalin.ReaderConfigTool.Services;
 using MaterialDesignThemes.Wpf;
-using Microsoft.Toolkit.Mvvm.Input;
+using CommunityToolkit.Mvvm.Input;
 using System.Linq;
 using System.Text.Json;
 using Microsoft.Win32;
@@ -68,6 +68,7 @@ public partial class LoadTemplateViewModel : BindableBase, ILoadTemplateViewMode
         {
                 if (!ReaderList.Contains(reader))
                 {
+                    reader.IsSelected = true;
                     ReaderList.Add(reader);
                     continue;
                 }

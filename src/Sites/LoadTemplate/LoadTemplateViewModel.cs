@@ -4,7 +4,7 @@ using Ixdalin.ReaderConfigTool.Models.State;
 using Ixdalin.ReaderConfigTool.Properties;
 using Ixdalin.ReaderConfigTool.Services;
 using Ixdalin.ReaderConfigTool.Shared;
-using Microsoft.Toolkit.Mvvm.Input;
+using CommunityToolkit.Mvvm.Input;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -67,6 +67,16 @@ namespace Ixdalin.ReaderConfigTool.Sites.LoadTemplate
             // Save the selected reader config global
             SyncSelectedReaderListToAppState();
             return (SelectedReaderList.Count > 0);
+        }
+
+        private static IEnumerable<Reader> GetStandardReaders()
+        {
+            return StandardReaders.All.Select(x => new Reader
+            {
+                UserFriendlyName = x.UserFriendlyName,
+                AceType = x.AceType,
+                PictureAsBase64String = x.PictureAsBase64String
+            });
         }
 
         private void SyncSelectedReaderListToAppState() 

@@ -1,0 +1,9 @@
+namespace Ixdalin.ReaderConfigTool.SaveScreen
+{
+    /// <summary>
+    ///     Viewmodel of the save step.
+    /// </summary>
+    public interface ISaveScreenViewModel
+    {
+    }
+}

@@ -44,6 +44,9 @@ namespace Ixdalin.ReaderConfigTool.Tests
             appState.DesfireOptions.FileReadKey = "00112233445566778899aabbccddeeff";
 
             Assert.Equal("A1B2C30500112233445566778899AABBCCDDEEFF", appState.CalculateHexPayload);
+
+            appState.DesfireOptions.AppId = "1a2b";
+            Assert.Equal("001A2B0500112233445566778899AABBCCDDEEFF", appState.CalculateHexPayload);
         }
 
         private static void SetPasswords(SaveScreenViewModel viewModel, string password, string passwordValidate)

@@ -27,11 +27,11 @@ public class AppState : BindableBase
     public ExternState Extern { get => _extern; set => SetProperty(ref _extern, value); }
 
     /// <summary>
-    ///     The DESFire options as hex: app id, file number (2 digits), file read key.
+    ///     The DESFire options as hex: app id (6 digits), file number (2 digits), file read key.
     /// </summary>
     [JsonIgnore]
     public string CalculateHexPayload =>
-        $"{DesfireOptions.AppId}{DesfireOptions.FileNr:X2}{DesfireOptions.FileReadKey}".ToUpperInvariant();
+        $"{DesfireOptions.AppId?.PadLeft(6, '0')}{DesfireOptions.FileNr:X2}{DesfireOptions.FileReadKey}".ToUpperInvariant();
 
     /// <summary>
     ///     Takes the state of a saved file (JSON) into this instance.

@@ -51,13 +51,13 @@ public partial class LoadTemplateViewModel : BindableBase, ILoadTemplateViewMode
         {
             return;
         }
-        var password = await _dialogService.EnterFilePasswordAsync(encryptedText);
+        var plainJson = await _dialogService.EnterFilePasswordAsync(encryptedText);
 
-        if (string.IsNullOrEmpty(password))
+        if (string.IsNullOrEmpty(plainJson))
         {
             return;
         }
-        AppState.LoadSavedState(password);
+        AppState.LoadSavedState(plainJson);
         SelectedReaderList = AppState.SelectedReaders;
         DialogQueue.Enqueue(Resources.LoadSuccessful);
     }

@@ -34,7 +34,7 @@ public class DialogService : IDialogService
             return null;
         }
 
-        return ((RequestPasswordViewModel)((RequestPassword)view).DataContext).PlainJson;
+        return vm.PlainJson;
 
     }
 }

@@ -92,7 +92,7 @@ public sealed class EncryptionService : IEncryptionService
 
     internal static (EncryptionParameter, byte[]) DeserializeInput(string encryptedMessage)
     {
-        string[] splitInput = encryptedMessage.Split("."[0]);
+        string[] splitInput = encryptedMessage.Split('.');
         if (splitInput.Length != 2 || string.IsNullOrEmpty(splitInput[0]) || string.IsNullOrEmpty(splitInput[1]))
         {
             throw new FormatException();

@@ -135,16 +135,16 @@ namespace Ixdalin.ReaderConfigTool.MainWindow
 
         private void ValidateCurrentViewModel(object obj)
         {
-            IStep currentViewModel = (IStep)obj;
-            INavigationValidator vm = (INavigationValidator)currentViewModel.Content;
+            IStep currentStep = (IStep)obj;
+            INavigationValidator vm = (INavigationValidator)currentStep.Content;
             if (!vm.Validate())
             {
                 GlobalSnackbarMessageQueue.Enqueue(vm.ValidationMessage);
-                currentViewModel.HasValidationErrors = true;
+                currentStep.HasValidationErrors = true;
             }
             else
             {
-                currentViewModel.HasValidationErrors = false;
+                currentStep.HasValidationErrors = false;
             }
         }
 

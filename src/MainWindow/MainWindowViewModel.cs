@@ -55,7 +55,7 @@ namespace Ixdalin.ReaderConfigTool.MainWindow
 
             ValidationCommand = new RelayCommand<object>(ValidateCurrentViewModel);
 
-            GlobalSnackbarMessageQueue = new MaterialDesignThemes.Wpf.SnackbarMessageQueue();
+            GlobalSnackbarMessageQueue = new SnackbarMessageQueue();
             LoadTemplateViewModel.UseOnlyBasicSteps = new RelayCommand<bool>(UseOnlyBasicSteps);
 
             LoadTemplateViewModel.DialogQueue = GlobalSnackbarMessageQueue;
